@@ -1,0 +1,20 @@
+using UnityEngine;
+
+namespace Arkanoid
+{
+    public class DieDetector : MonoBehaviour
+    {
+        public void OnTriggerEnter2D(Collider2D other)
+        {
+            if (other.gameObject.CompareTag("Card"))
+            {
+                Destroy(other.gameObject.GetComponent<Card>().transform.gameObject);
+            }
+            else
+            {
+                GameManager.instance.OnDie();
+            }
+            
+        }
+    }
+}
