@@ -14,7 +14,7 @@ using static Utils.LoadingSceneHelper;
 public static class MenuPauseState
 {
     public static bool Eneable { get; set; }
-    public static void Back() { }
+    public static void Back() { MenuPauseController.instance.Back(); }
 }
 
 public class MenuPauseController : MonoBehaviour

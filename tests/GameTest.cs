@@ -54,6 +54,16 @@ namespace Arcade.Tests
             foreach (var command in commands) Assert.Null(Commands.Run(command));
         }
 
+        /// <summary>Start on the Menu, through the Loading screen, to the Lobby.</summary>
+        protected static void EnterLobby() => Do("click Start", "wait 2.2");
+
+        /// <summary>From the Lobby, E in front of the game's machine, through the Loading screen.</summary>
+        protected static void EnterGame(string game)
+        {
+            var machine = Find(game + "Machine").transform.position;
+            Do(FormattableString.Invariant($"move Character {machine.x} 0 {machine.z - 1.5f}"), "press e", "wait 2.2");
+        }
+
         protected static GameObject Find(string name) => Engine.Find(name);
         protected static T Get<T>(string name) => Assert.IsAssignableFrom<GameObject>(Engine.Find(name)).GetComponent<T>();
 
