@@ -26,6 +26,7 @@ namespace Arcade.Tests
         {
             ResetStatics();
             if (prefsFile != null) PlayerPrefs.Load(prefsFile);
+            UnityEngine.Random.InitState(7);
             Scenes.Register();
             Engine.LoadNow("Menu");
             Engine.Frame();
@@ -63,6 +64,9 @@ namespace Arcade.Tests
             var machine = Find(game + "Machine").transform.position;
             Do(FormattableString.Invariant($"move Character {machine.x} 0 {machine.z - 1.5f}"), "press e", "wait 2.2");
         }
+
+        protected static float Field(object target, string name) =>
+            (float)target.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(target);
 
         protected static GameObject Find(string name) => Engine.Find(name);
         protected static T Get<T>(string name) => Assert.IsAssignableFrom<GameObject>(Engine.Find(name)).GetComponent<T>();
