@@ -93,7 +93,7 @@ namespace Host
             Button => "button",
             Image image => $"image {(image.enabled ? "shown" : "hidden")} {image.color}",
             AudioSource a when a.isPlaying || a.time > 0 => $"sound {a.clip?.name} {(a.isPlaying ? "playing" : "paused")} at {a.time:0.##}s",
-            Animator an => $"animator \"{an.currentState}\" {string.Join(" ", an.parameters.Select(p => p.Key + "=" + p.Value))}" +
+            Animator an => $"animator \"{an.currentState}\"" + string.Concat(an.parameters.Select(p => $" {p.Key}={p.Value}")) +
                 (an.runtimeAnimatorController is null ? "" : " clips " + string.Join(",", an.runtimeAnimatorController.animationClips.Select(k => k.name))),
             SpriteRenderer s => $"sprite {s.color} size {s.size}",
             VideoPlayer v => $"video {(v.isPlaying ? "playing" : "stopped")}",
