@@ -95,7 +95,7 @@ namespace Host
             AudioSource a when a.isPlaying || a.time > 0 => $"sound {a.clip?.name} {(a.isPlaying ? "playing" : "paused")} at {a.time:0.##}s",
             Animator an => $"animator \"{an.currentState}\"" + string.Concat(an.parameters.Select(p => $" {p.Key}={p.Value}")) +
                 (an.runtimeAnimatorController is null ? "" : " clips " + string.Join(",", an.runtimeAnimatorController.animationClips.Select(k => k.name))),
-            SpriteRenderer s => $"sprite {s.color} size {s.size}",
+            SpriteRenderer s => $"sprite {s.color} size {s.size}" + (s.material.mainTextureOffset.magnitude > 0 ? $" texture offset {s.material.mainTextureOffset}" : ""),
             VideoPlayer v => $"video {(v.isPlaying ? "playing" : "stopped")}",
             Rigidbody2D rb when rb.velocity.magnitude > 0 || !rb.simulated => $"velocity {rb.velocity}{(rb.simulated ? "" : " stopped")}",
             Collider2D col when !col.enabled => "collider off",

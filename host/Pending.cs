@@ -2,7 +2,6 @@ namespace Host
 {
     public static partial class Scenes
     {
-        static void PinkGuyJumpScene() { }
         static void SpaceInvadersScene() { }
     }
 }
