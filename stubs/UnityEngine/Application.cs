@@ -13,7 +13,6 @@ namespace UnityEngine
         public static float timeScale = 1f;
         public static float deltaTime { get; internal set; }
         public static float fixedDeltaTime => 0.02f;
-        public static float time => (float)Engine.now;
     }
 
     public enum KeyCode { Space, Escape, E, Alpha1, Alpha2, LeftArrow, RightArrow, UpArrow, DownArrow, A, D, W, S, Mouse0 }

@@ -13,8 +13,6 @@ namespace UnityEngine
         public static Vector2 one => new(1, 1);
         public static Vector2 up => new(0, 1);
         public static Vector2 down => new(0, -1);
-        public static Vector2 left => new(-1, 0);
-        public static Vector2 right => new(1, 0);
 
         public float magnitude => MathF.Sqrt(x * x + y * y);
         public Vector2 normalized => magnitude > 1e-5f ? this / magnitude : zero;
@@ -39,8 +37,6 @@ namespace UnityEngine
 
         public static Vector3 zero => new(0, 0, 0);
         public static Vector3 one => new(1, 1, 1);
-        public static Vector3 up => new(0, 1, 0);
-        public static Vector3 down => new(0, -1, 0);
         public static Vector3 left => new(-1, 0, 0);
         public static Vector3 right => new(1, 0, 0);
         public static Vector3 forward => new(0, 0, 1);

@@ -1,7 +1,0 @@
-namespace Host
-{
-    public static partial class Scenes
-    {
-        static void SpaceInvadersScene() { }
-    }
-}
