@@ -97,6 +97,7 @@ namespace UnityEngine
 
     public static class Physics
     {
+        static float Axis(Vector3 v, int i) => i == 0 ? v.x : i == 1 ? v.y : v.z;
         static bool InMask(Collider c, int mask) => c.enabled && (mask & (1 << c.gameObject.layer)) != 0;
 
         public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance, int layerMask)
@@ -112,9 +113,7 @@ namespace UnityEngine
                 bool miss = false;
                 for (int i = 0; i < 3 && !miss; i++)
                 {
-                    float o = i == 0 ? origin.x : i == 1 ? origin.y : origin.z;
-                    float d = i == 0 ? direction.x : i == 1 ? direction.y : direction.z;
-                    float lo = i == 0 ? min.x : i == 1 ? min.y : min.z, hi = i == 0 ? max.x : i == 1 ? max.y : max.z;
+                    float o = Axis(origin, i), d = Axis(direction, i), lo = Axis(min, i), hi = Axis(max, i);
                     if (Math.Abs(d) < 1e-6f) { miss = o < lo || o > hi; continue; }
                     float t1 = (lo - o) / d, t2 = (hi - o) / d;
                     near = Math.Max(near, Math.Min(t1, t2));
