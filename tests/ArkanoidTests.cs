@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using Arkanoid;
-using TMPro;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
@@ -18,7 +17,6 @@ namespace Arcade.Tests
         }
 
         static List<GameObject> Tagged(string tag) => Engine.Objects().Where(o => o.CompareTag(tag)).ToList();
-        static string Text(string name) => Get<TextMeshProUGUI>(name).text;
         static Rigidbody2D BallBody => Get<Rigidbody2D>("Ball");
 
         [Fact]

@@ -1,6 +1,5 @@
 using System.Linq;
 using FlappyBird;
-using TMPro;
 using UnityEngine;
 using Xunit;
 
@@ -15,7 +14,6 @@ namespace Arcade.Tests
         }
 
         static string Clip => Get<Animator>("Bird").runtimeAnimatorController.animationClips.Single().name;
-        static string Text(string name) => Get<TextMeshProUGUI>(name).text;
 
         [Fact]
         public void TheStartScreenWaitsAndTheChosenColourPlaysAndIsKept()

@@ -1,4 +1,3 @@
-using TMPro;
 using UnityEngine;
 using Xunit;
 
@@ -14,7 +13,6 @@ namespace Arcade.Tests
 
         static Animator Animator => Get<Animator>("Player");
         static Rigidbody2D Body => Get<Rigidbody2D>("Player");
-        static string Text(string name) => Get<TextMeshProUGUI>(name).text;
 
         static void CollectAll()
         {
