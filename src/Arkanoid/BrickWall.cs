@@ -36,7 +36,7 @@ namespace Arkanoid
                     color = Color.red;
                     break;
                 case 1:
-                    color = Color.Lerp(Color.red, Color.yellow, 1);
+                    color = Color.Lerp(Color.red, Color.yellow, 0.5f);
                     break;
                 case 2:
                     color = Color.yellow;

@@ -25,11 +25,11 @@ namespace Menu
 
         private void Start()
         {
-            sliderVolume.value = PlayerPrefs.GetFloat("Volume", 0.5f);
+            sliderVolume.value = sliderValueVolume = PlayerPrefs.GetFloat("Volume", 0.5f);
             AudioListener.volume = sliderVolume.value;
             SliderIsMute();
 
-            sliderBrightness.value = PlayerPrefs.GetFloat("Brightness", 0.5f);
+            sliderBrightness.value = sliderValueBrightness = PlayerPrefs.GetFloat("Brightness", 0.5f);
             panelBrightness.color = new Color(panelBrightness.color.r, panelBrightness.color.g, panelBrightness.color.b, sliderValueBrightness);
 
             toggleFullScreen.isOn = Screen.fullScreen;
@@ -104,6 +104,7 @@ namespace Menu
                 if (resolutions[i].width <= 1920 && resolutions[i].height <= 1080)
                 {
                     string option = resolutions[i].width + "x" + resolutions[i].height;
+                    if (options.Contains(option)) continue; // Sin repetir la resolución de otra frecuencia
                     options.Add(option);
                     _uniqueResolutions.Add(resolutions[i]);
 

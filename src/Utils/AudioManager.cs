@@ -40,7 +40,7 @@ namespace Utils
             source.pitch = pitch;
             source.Play();
 
-            Destroy(obj, clip.length);
+            Destroy(obj, clip.length / pitch);
 
             return source;
         }
