@@ -98,7 +98,7 @@ namespace UnityEngine
     public static class Physics
     {
         static float Axis(Vector3 v, int i) => i == 0 ? v.x : i == 1 ? v.y : v.z;
-        static bool InMask(Collider c, int mask) => c.enabled && (mask & (1 << c.gameObject.layer)) != 0;
+        internal static bool InMask(Behaviour c, int mask) => c.enabled && (mask & (1 << c.gameObject.layer)) != 0;
 
         public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance, int layerMask)
         {
@@ -146,7 +146,7 @@ namespace UnityEngine
         {
             foreach (var box in Engine.Live<BoxCollider2D>())
             {
-                if (!box.enabled || (layerMask & (1 << box.gameObject.layer)) == 0) continue;
+                if (!Physics.InMask(box, layerMask)) continue;
                 Vector3 s = box.transform.localScale;
                 Vector2 c = (Vector2)box.transform.position + box.offset;
                 var half = new Vector2(Math.Abs(box.size.x * s.x), Math.Abs(box.size.y * s.y)) / 2;

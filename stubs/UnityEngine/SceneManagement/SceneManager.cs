@@ -13,11 +13,7 @@ namespace UnityEngine.SceneManagement
         public static void LoadScene(int sceneBuildIndex) => Engine.RequestLoad(sceneBuildIndex);
         public static void LoadScene(string sceneName) => Engine.RequestLoad(Engine.SceneIndex(sceneName));
 
-        public static AsyncOperation LoadSceneAsync(string sceneName)
-        {
-            int index = Engine.SceneIndex(sceneName);
-            if (index < 0) throw new System.ArgumentException("Scene not in the build: " + sceneName);
-            return Engine.loading = new AsyncOperation { sceneIndex = index };
-        }
+        public static AsyncOperation LoadSceneAsync(string sceneName) =>
+            Engine.loading = new AsyncOperation { sceneIndex = Engine.SceneIndex(sceneName) };
     }
 }
