@@ -3,7 +3,6 @@ using System.Linq;
 using System.Reflection;
 using Arkanoid;
 using UnityEngine;
-using UnityEngine.SceneManagement;
 using Xunit;
 
 namespace Arcade.Tests
@@ -145,7 +144,7 @@ namespace Arcade.Tests
             Do("press escape");
             Assert.Equal(0, Time.timeScale);
             Do("click Back", "wait 2.2");
-            Assert.Equal("Lobby", SceneManager.GetActiveScene().name);
+            Assert.Equal("Lobby", Scene);
             Assert.NotNull(Find("Character"));
         }
     }

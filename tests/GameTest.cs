@@ -65,6 +65,7 @@ namespace Arcade.Tests
             Do(FormattableString.Invariant($"move Character {machine.x} 0 {machine.z - 1.5f}"), "press e", "wait 2.2");
         }
 
+        protected static string Scene => UnityEngine.SceneManagement.SceneManager.GetActiveScene().name;
         protected static string Text(string name) => Get<TMPro.TextMeshProUGUI>(name).text;
 
         protected static float Field(object target, string name) =>

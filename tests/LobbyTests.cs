@@ -1,7 +1,6 @@
 using System.Linq;
 using Lobby;
 using UnityEngine;
-using UnityEngine.SceneManagement;
 using UnityEngine.Video;
 using Xunit;
 
@@ -13,7 +12,6 @@ namespace Arcade.Tests
 
         static Animator Animator => Get<Animator>("Character");
         static int Count<T>() => Engine.Objects().Count(o => o.GetComponent<T>() != null);
-        static string Scene => SceneManager.GetActiveScene().name;
 
         [Fact]
         public void AxesSetTheWalkAndKeysPlayTheDances()

@@ -2,7 +2,6 @@ using System.IO;
 using System.Linq;
 using TMPro;
 using UnityEngine;
-using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Utils;
 using Xunit;
@@ -15,10 +14,10 @@ namespace Arcade.Tests
         public void StartGoesThroughTheLoadingScreenToTheLobby()
         {
             Do("click Start", "wait 2");
-            Assert.Equal("Loading", SceneManager.GetActiveScene().name);
+            Assert.Equal("Loading", Scene);
             var seen = Enumerable.Range(0, 4).Select(_ => { Do("wait 0"); return Find("Progress")?.GetComponent<Slider>().value; }).ToList();
             Assert.Contains(seen, v => v > 0 && v < 1);
-            Assert.Equal("Lobby", SceneManager.GetActiveScene().name);
+            Assert.Equal("Lobby", Scene);
         }
 
         [Fact]
