@@ -10,7 +10,7 @@ namespace FlappyBird
         /// <summary>
         /// Velocidad inicial del movimiento de las cañerías.
         /// </summary>
-        public static float speed = 0.75f;
+        public static float speed = initialSpeed;
         /// <summary>
         /// Constante para la velocidad inicial de las cañerías.
         /// </summary>
