@@ -12,13 +12,13 @@ namespace Arkanoid
         }
         private void PlaceBricks(int nRows = 5, int nCols = 5, float gap = 0.5f)
         {
-            Vector3 bricksHeight = bricksPrefab.GetComponent<Renderer>().bounds.size;
+            Vector3 brickSize = bricksPrefab.GetComponent<Renderer>().bounds.size;
             for (int i = 0; i < nRows; i++)
             {
-                float posY = transform.position.y - (i) * (bricksHeight.y + gap) + ((nRows-1) * (bricksHeight.y + gap)) / 2;
+                float posY = transform.position.y - (i) * (brickSize.y + gap) + ((nRows-1) * (brickSize.y + gap)) / 2;
                 for (int j = 0; j < nCols; j++)
                 {
-                    float posX = transform.position.x + j * (bricksHeight.x + gap) - ((nCols-1) * (bricksHeight.x + gap)) / 2;
+                    float posX = transform.position.x + j * (brickSize.x + gap) - ((nCols-1) * (brickSize.x + gap)) / 2;
 
                     Brick brick = Instantiate(bricksPrefab);
                     ChangeColor(brick.GetComponent<SpriteRenderer>(), i);
