@@ -8,7 +8,7 @@ namespace Arkanoid
         {
             if (other.gameObject.CompareTag("Card"))
             {
-                Destroy(other.gameObject.GetComponent<Card>().transform.gameObject);
+                Destroy(other.gameObject.GetComponent<Card>().gameObject);
             }
             else
             {
