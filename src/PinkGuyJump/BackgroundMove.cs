@@ -7,7 +7,6 @@ namespace PinkGuyJump {
 public class BackgroundMove : MonoBehaviour
 {
     [SerializeField] private Vector2 velocity;
-    private Vector2 _offset;
     private Material _material;
 
     // Start is called before the first frame update
@@ -19,8 +18,7 @@ public class BackgroundMove : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        _offset = (velocity*Time.deltaTime);
-        _material.mainTextureOffset += _offset;
+        _material.mainTextureOffset += velocity*Time.deltaTime;
     }
 }
 

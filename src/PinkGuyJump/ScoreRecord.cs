@@ -84,8 +84,7 @@ namespace PinkGuyJump
                 highscoreText.text = "--:--";
                 return;
             }
-            string highScoreTime = string.Format("{0:00}:{1:00}", highScoreMinutes, highScoreSeconds);
-            highscoreText.text = highScoreTime;
+            highscoreText.text = string.Format("{0:00}:{1:00}", highScoreMinutes, highScoreSeconds);
         }
 
         private void ShowWinText(bool isNewHighScore)
